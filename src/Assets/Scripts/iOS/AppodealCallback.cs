@@ -1,0 +1,4 @@
+namespace AppodealAds.Unity.iOS
+{
+    internal delegate void AppodealNativeDelegate();
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace ZENVOVIK {
+	[ExecuteInEditMode, RequireComponent(typeof(WaterBase))]
+	
+	public class GerstnerDisplace : Displace
+	{
+
+	}
+
+
+}

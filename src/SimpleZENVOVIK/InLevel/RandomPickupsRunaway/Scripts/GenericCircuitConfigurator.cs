@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZENVOVIK {
+	public class GenericCircuitConfigurator : MonoBehaviour {
+		
+		public int lapNumber = 3;
+		
+	}
+}
