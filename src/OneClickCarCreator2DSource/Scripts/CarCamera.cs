@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace MISANOR.OneClickCarCreator {
+    public class CarCamera : MonoBehaviour
+    {
+        #region Public Vars
+        public static Vector3 CAMERA_FOCUS_POINT_BASE = new Vector3(0f, 1f, 0f);
+
+        public CarController carController = null;
+        public float distanceBehind = 6f;
+        public float heightAbove = 2f;
+        #endregion
+
+        #region Protected Vars
+        protected float focusPercetange = 0.1f;
+        #endregion
+
+        #region Methods
+        private void Start()
+        {
+            this.StartExtended();
+        }
+        protected virtual void StartExtended()
+        {
+        }
+        protected virtual void FixedUpdate()
+        {
+            if (this.carController)
+            {
+                Transform focusPoint = this.carController.GetCameraFocusPoint();
+                Vector3 place = focusPoint.position - this.distanceBehind * this.carController.transform.forward + this.heightAbove * Vector3.up;
+                this.transform.position = Vector3.Lerp(this.transform.position, place, this.focusPercetange);
+                this.transform.LookAt(focusPoint);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+namespace MISANOR.OneClickCarCreator {
+    public class CarStats : MonoBehaviour
+    {
+        #region Public Vars
+        public int numWayPointsPassed = 0;
+        public float wayPointReachedDistance = 8f;
+        #endregion
+
+        #region Private Vars
+        private CarManager carManager = null;
+        private float lastDistance = 0f;
+        private float wrongWayTime = 0f;
+        #endregion
+
+        #region Methods
+        private void Awake()
+        {
+            this.carManager = FindObjectOfType(typeof(CarManager)) as CarManager;
+        }
+        public Transform GetNextTarget()
+        {
+            if (this.carManager.wayPointList.Count == 0)
+            {
+                return null;
+            }
+            return this.carManager.wayPointList[this.numWayPointsPassed % this.carManager.wayPointList.Count];
+        }
+        public float GetDistanceToNextTarget()
+        {
+            Transform target = this.GetNextTarget();
+            return target ? Vector3.Distance(target.position, this.transform.position) : 0f;
+        }
+        public bool GetWrongWayMoreThanXSeconds(float s)
+        {
+            return this.wrongWayTime > s;
+        }
+        private void FixedUpdate()
+        {
+            float distance = this.GetDistanceToNextTarget();
+            if (this.GetNextTarget() && distance < this.wayPointReachedDistance)
+            {
+                this.numWayPointsPassed++;
+                distance = this.GetDistanceToNextTarget();
+            }
+            else if (distance > this.lastDistance)
+            {
+                this.wrongWayTime += Time.deltaTime;
+            }
+            else
+            {
+                this.wrongWayTime = 0f;
+            }
+            this.lastDistance = distance;
+        }
+        #endregion
+    }
+}
