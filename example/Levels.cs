@@ -158,7 +158,7 @@ public static class Levels
             trigger.radius = 4f;
             trigger.gameObject.AddComponent<CashGiver>();
         }
-        Audience(OnCircuit(3f, CIRCUIT_RADIUS + 8f));
+        Audience(OnCircuit(1.5f, CIRCUIT_RADIUS + 8f));
         Add<Light>("BlinkingLight", null, OnCircuit(0f, CIRCUIT_RADIUS + 6f)).gameObject.AddComponent<LightBlinking>();
         Add<Light>("BlinkingLightInverse", null, OnCircuit(0f, CIRCUIT_RADIUS - 6f)).gameObject.AddComponent<LightBlinking>().inverse = true;
         Add<WaterBase>("Water", null, new Vector3(0f, -1f, 0f)).gameObject.AddComponent<GerstnerDisplace>();
