@@ -7,8 +7,11 @@ namespace MISANOR.OneClickCarCreator {
         public static Vector3 CAMERA_FOCUS_POINT_BASE = new Vector3(0f, 1f, 0f);
 
         public CarController carController = null;
-        public float distanceBehind = 6f;
-        public float heightAbove = 2f;
+        #endregion
+
+        #region Private Vars
+        private const float DISTANCE_BEHIND = 6f;
+        private const float HEIGHT_ABOVE = 2f;
         #endregion
 
         #region Protected Vars
@@ -28,7 +31,7 @@ namespace MISANOR.OneClickCarCreator {
             if (this.carController)
             {
                 Transform focusPoint = this.carController.GetCameraFocusPoint();
-                Vector3 place = focusPoint.position - this.distanceBehind * this.carController.transform.forward + this.heightAbove * Vector3.up;
+                Vector3 place = focusPoint.position - DISTANCE_BEHIND * this.carController.transform.forward + HEIGHT_ABOVE * Vector3.up;
                 this.transform.position = Vector3.Lerp(this.transform.position, place, this.focusPercetange);
                 this.transform.LookAt(focusPoint);
             }

@@ -5,10 +5,10 @@ namespace MISANOR.OneClickCarCreator {
     {
         #region Public Vars
         public int numWayPointsPassed = 0;
-        public float wayPointReachedDistance = 8f;
         #endregion
 
         #region Private Vars
+        private const float WAY_POINT_REACHED_DISTANCE = 8f;
         private CarManager carManager = null;
         private float lastDistance = 0f;
         private float wrongWayTime = 0f;
@@ -39,7 +39,7 @@ namespace MISANOR.OneClickCarCreator {
         private void FixedUpdate()
         {
             float distance = this.GetDistanceToNextTarget();
-            if (this.GetNextTarget() && distance < this.wayPointReachedDistance)
+            if (this.GetNextTarget() && distance < WAY_POINT_REACHED_DISTANCE)
             {
                 this.numWayPointsPassed++;
                 distance = this.GetDistanceToNextTarget();

@@ -4,11 +4,8 @@ using UnityEngine.UI;
 namespace MISANOR.OneClickCarCreator {
     public class CartoonImage2D : MonoBehaviour
     {
-        #region Public Vars
-        public float scaleAnimationTime = 0.25f;
-        #endregion
-
         #region Private Vars
+        private const float SCALE_ANIMATION_TIME = 0.25f;
         private Image image = null;
         private Vector3 originalScale = Vector3.one;
         private float scaleAnimation = 1f;
@@ -50,7 +47,7 @@ namespace MISANOR.OneClickCarCreator {
         }
         private void Update()
         {
-            this.scaleAnimation = Mathf.Min(1f, this.scaleAnimation + Time.deltaTime / this.scaleAnimationTime);
+            this.scaleAnimation = Mathf.Min(1f, this.scaleAnimation + Time.deltaTime / SCALE_ANIMATION_TIME);
             this.transform.localScale = this.scaleAnimation * this.originalScale;
         }
         #endregion

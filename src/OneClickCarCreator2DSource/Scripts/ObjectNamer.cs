@@ -8,10 +8,10 @@ namespace MISANOR.OneClickCarCreator {
         public string nameToShow = "";
         public Font font = null;
         public Material fontMaterial = null;
-        public float heightAbove = 2f;
         #endregion
 
         #region Private Vars
+        private const float HEIGHT_ABOVE = 2f;
         private GameObject nameTag = null;
         #endregion
 
@@ -20,7 +20,7 @@ namespace MISANOR.OneClickCarCreator {
         {
             this.nameTag = new GameObject("ObjectNamer");
             this.nameTag.transform.parent = this.transform;
-            this.nameTag.transform.localPosition = this.heightAbove * Vector3.up;
+            this.nameTag.transform.localPosition = HEIGHT_ABOVE * Vector3.up;
             TextMesh textMesh = this.nameTag.AddComponent<TextMesh>();
             textMesh.text = this.nameToShow;
             textMesh.font = this.font;

@@ -6,8 +6,9 @@ namespace MISANOR.OneClickCarCreator
 	{
 		public bool advancedAIEnabled = false;
 		public bool closedCircuitsAI = true;
-		public float slowestTopSpeed = 40f;
-		public float topSpeedPerDifficulty = 8f;
+
+		private const float SLOWEST_TOP_SPEED = 40f;
+		private const float TOP_SPEED_PER_DIFFICULTY = 8f;
 
 		private CarManager carManager = null;
 
@@ -29,7 +30,7 @@ namespace MISANOR.OneClickCarCreator
 			}
 			Vector3 direction = Quaternion.Inverse(this.transform.rotation) * (carStats.GetNextTarget().position - this.transform.position);
 			float steering = Mathf.Clamp(Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg / 30f, -1f, 1f);
-			float topSpeed = this.slowestTopSpeed + this.topSpeedPerDifficulty * GameConfiguration.SELECTED_DIFFICULTY_INDEX;
+			float topSpeed = SLOWEST_TOP_SPEED + TOP_SPEED_PER_DIFFICULTY * GameConfiguration.SELECTED_DIFFICULTY_INDEX;
 			carController.Move(steering, topSpeed / carController.maxSpeed);
 		}
 	}

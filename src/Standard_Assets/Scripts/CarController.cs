@@ -20,13 +20,13 @@ namespace MISANOR.OneClickCarCreator
 
 	public class CarController : MonoBehaviour
 	{
-		public const float MPH_PER_METRE_PER_SECOND = 2.23693629f;
+		private const float MPH_PER_METRE_PER_SECOND = 2.23693629f;
+		private const float ACCELERATION = 10f;
+		private const float MAX_STEER_ANGLE = 90f;
 
 		public int index = 0;
 		public bool driveAllowed = false;
 		public float maxSpeed = 90f;
-		public float acceleration = 10f;
-		public float maxSteerAngle = 90f;
 
 		private float damageLevel = 0f;
 
@@ -62,8 +62,8 @@ namespace MISANOR.OneClickCarCreator
 				accel = 0f;
 			}
 			Rigidbody body = this.GetComponent<Rigidbody>();
-			this.transform.Rotate(steering * this.maxSteerAngle * Time.deltaTime * Vector3.up);
-			float speed = Mathf.MoveTowards(Vector3.Dot(body.velocity, this.transform.forward), accel * this.maxSpeed / MPH_PER_METRE_PER_SECOND, this.acceleration * Time.deltaTime);
+			this.transform.Rotate(steering * MAX_STEER_ANGLE * Time.deltaTime * Vector3.up);
+			float speed = Mathf.MoveTowards(Vector3.Dot(body.velocity, this.transform.forward), accel * this.maxSpeed / MPH_PER_METRE_PER_SECOND, ACCELERATION * Time.deltaTime);
 			body.velocity = speed * this.transform.forward;
 		}
 
