@@ -117,7 +117,7 @@ public static class Levels
         Node("FacebookButton", hud);
     }
 
-    static CarController Car(int index, Vector3 position)
+    static void Car(int index, Vector3 position)
     {
         GameObject car = Node("Car_" + index, null, position);
         car.transform.rotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
@@ -128,9 +128,7 @@ public static class Levels
         Node("CameraFocusPoint", car.transform);
         Add<Light>("HeadLight", car.transform);
         Add<MeshRenderer>("Body", car.transform).material = new Material { name = "Paint_" + index };
-        CarController carController = car.AddComponent<CarController>();
-        carController.index = index;
-        return carController;
+        car.AddComponent<CarController>().index = index;
     }
 
     static void Track()
