@@ -53,7 +53,7 @@ namespace MISANOR.OneClickCarCreator
 			return this.damageLevel;
 		}
 
-		// Steers and throttles while drive is allowed, else brakes to a stop; accel is a part of maxSpeed.
+		// Steers and throttles while drive is allowed, else brakes to a stop; accel is a part of maxSpeed. Falling speed is kept.
 		public void Move(float steering, float accel)
 		{
 			if (!this.driveAllowed)
@@ -64,7 +64,7 @@ namespace MISANOR.OneClickCarCreator
 			Rigidbody body = this.GetComponent<Rigidbody>();
 			this.transform.Rotate(steering * MAX_STEER_ANGLE * Time.deltaTime * Vector3.up);
 			float speed = Mathf.MoveTowards(Vector3.Dot(body.velocity, this.transform.forward), accel * this.maxSpeed / MPH_PER_METRE_PER_SECOND, ACCELERATION * Time.deltaTime);
-			body.velocity = speed * this.transform.forward;
+			body.velocity = speed * this.transform.forward + body.velocity.y * Vector3.up;
 		}
 
 		private void FixedUpdate()
