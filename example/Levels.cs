@@ -142,7 +142,9 @@ public static class Levels
         {
             Car(index, new Vector3(-10f, 0f, CIRCUIT_RADIUS + 3f * (index - 1)));
         }
-        Add<CarManagerExtended>("CarManager").objectNamerFont = new Font();
+        CarManagerExtended manager = Add<CarManagerExtended>("CarManager");
+        manager.objectNamerFont = new Font();
+        manager.objectNamerFontMaterial = new Material();
         Add<GenericCircuitConfigurator>("CircuitConfigurator").lapNumber = 2;
         Hud();
         GameObject camera = Node("RaceCamera", null, new Vector3(-20f, 3f, CIRCUIT_RADIUS));

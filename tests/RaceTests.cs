@@ -22,6 +22,10 @@ public class RaceTests
         Assert.All(cars, car => Assert.True(car.driveAllowed && car.CurrentSpeed > 10f));
         Assert.Equal(new[] { false, true, true }, cars.Select(car => car.GetComponent<CarAIControl>().enabled));
         Assert.Equal(new[] { false, true, true }, cars.Select(car => BasicFunctions.GetTransformInChildsByName(car.transform, "ObjectNamer").gameObject.activeSelf));
+        Assert.All(cars, car => Assert.Same(CarManagerExtended.CAR_MANAGER_EXTENDED.objectNamerFontMaterial, BasicFunctions.GetTransformInChildsByName(car.transform, "ObjectNamer").GetComponent<MeshRenderer>().material));
+        cars[0].GetComponent<Rigidbody>().velocity += new Vector3(0f, -5f, 0f);
+        Game.Frames(1);
+        Assert.Equal(-5f, cars[0].GetComponent<Rigidbody>().velocity.y);
         Assert.Equal("Lap 0/2", Game.Shown("ActualLapsScore"));
         Assert.Matches(@"^[1-3]/3$", Game.Shown("ActualCarPositionScore"));
         Assert.Matches(@"^\d+ m$", Game.Shown("ActualDistanceToNextTarget"));

@@ -18,6 +18,7 @@ namespace UnityEngine {
 
     public class MeshRenderer : Renderer { }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public class TextMesh : Component {
         public string text;
         public Font font;
@@ -66,7 +67,9 @@ namespace UnityEngine {
     public class ExecuteInEditMode : Attribute { }
 
     public class RequireComponent : Attribute {
-        public RequireComponent(Type type) { }
+        internal Type type;
+
+        public RequireComponent(Type type) { this.type = type; }
     }
 }
 

@@ -24,7 +24,7 @@ namespace MISANOR.OneClickCarCreator {
             TextMesh textMesh = this.nameTag.AddComponent<TextMesh>();
             textMesh.text = this.nameToShow;
             textMesh.font = this.font;
-            this.nameTag.AddComponent<MeshRenderer>().material = this.fontMaterial;
+            this.nameTag.GetComponent<MeshRenderer>().material = this.fontMaterial;
         }
         private void OnEnable()
         {
