@@ -108,7 +108,7 @@ namespace ZENVOVIK {
 		private void Update () {
 			this.Load();
 			
-			if((bool)CarManagerExtended.CAR_MANAGER_EXTENDED){
+			if(CarManagerExtended.CAR_MANAGER_EXTENDED){
 				bool weAreOnRaceOver = CarManagerExtended.CAR_MANAGER_EXTENDED.GetWeAreOnRaceOver();
 				
 				if(Input.GetKeyDown(KeyCode.Escape)){
@@ -125,13 +125,13 @@ namespace ZENVOVIK {
 					else{
 						Time.timeScale = 0f;
 					}
-                    if((bool)Camera.main.GetComponent<Blur>()){
+                    if(Camera.main.GetComponent<Blur>()){
                         Camera.main.GetComponent<Blur>().enabled = true;
                     }
 				}
 				else{
 					Time.timeScale = 1f;
-                    if((bool)Camera.main.GetComponent<Blur>()){
+                    if(Camera.main.GetComponent<Blur>()){
                         Camera.main.GetComponent<Blur>().enabled = false;
                     }
 				}
@@ -238,7 +238,7 @@ namespace ZENVOVIK {
 					
 					if(actualSpeed > 1.9f){
 						this.lastSpeed = (int)CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController().CurrentSpeed;
-						this.ActualCarSpeed.SetText( ((float)(this.visualSpeedMultiplier * this.lastSpeed)).ToString() +" MPH");
+						this.ActualCarSpeed.SetText( (this.visualSpeedMultiplier * this.lastSpeed).ToString() +" MPH");
 					}
 				}
 				

@@ -14,7 +14,7 @@ namespace ZENVOVIK {
 			if(MISANOR.OneClickCarCreator.GameConfiguration.LOW_QUALITY_MODE && Application.isPlaying ){
 			}
 			
-			if((bool)CarManagerExtended.CAR_MANAGER_EXTENDED){
+			if(CarManagerExtended.CAR_MANAGER_EXTENDED){
 				this.carController = CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController();
 			}
 		}
