@@ -34,12 +34,12 @@ namespace ZENVOVIK
                 this.ActualSelectedScene.GetImageComponent().sprite = SceneSelectionManager.SCENE_SELECTION_MANAGER.GetActualSceneSprite();
             }
 
-            bool thisLockedBeraon = ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedTracks[GameConfigurationExtended.SELECTED_SCENE_INDEX] == 1;
+            bool trackUnlocked = ConfigSaver.CONFIG_SAVER.parameters.listOfUnlockedTracks[GameConfigurationExtended.SELECTED_SCENE_INDEX] == 1;
             
-            this.ContinueButton.SetActive(thisLockedBeraon);
-            this.LockedTrack.SetActive(!thisLockedBeraon);
+            this.ContinueButton.SetActive(trackUnlocked);
+            this.LockedTrack.SetActive(!trackUnlocked);
             
-            if (!thisLockedBeraon)
+            if (!trackUnlocked)
             {
                 this.ActualSelectedScene.GetImageComponent().color = new Color(0.25f, 0.25f, 0.25f, 1.0f);
             }
@@ -48,7 +48,7 @@ namespace ZENVOVIK
                 this.ActualSelectedScene.GetImageComponent().color = Color.white;
             }
 
-            FacebookButton.SetActive(!thisLockedBeraon);
+            FacebookButton.SetActive(!trackUnlocked);
         }
     }
 }
