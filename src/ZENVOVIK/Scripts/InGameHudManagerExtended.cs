@@ -234,9 +234,9 @@ namespace ZENVOVIK {
 					
 					this.WrongWay.gameObject.SetActive(CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController().GetComponent<CarStats>().GetWrongWayMoreThanXSeconds(2f));
 					
-					int actualSpeed = Mathf.Abs((int)CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController().CurrentSpeed - lastSpeed);
+					int speedChange = Mathf.Abs((int)CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController().CurrentSpeed - lastSpeed);
 					
-					if(actualSpeed > 1.9f){
+					if(speedChange > 1.9f){
 						this.lastSpeed = (int)CarManagerExtended.CAR_MANAGER_EXTENDED.GetActualCarController().CurrentSpeed;
 						this.ActualCarSpeed.SetText( (this.visualSpeedMultiplier * this.lastSpeed).ToString() +" MPH");
 					}
