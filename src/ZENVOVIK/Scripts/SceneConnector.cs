@@ -80,10 +80,10 @@ namespace ZENVOVIK {
 		private void HandleBasics(){
 			if(MISANOR.OneClickCarCreator.GameConfiguration.LOW_QUALITY_MODE && Application.isPlaying ){
 				
-				float screenWidthForHiQuality = 800;
-				if(Screen.width != (int)screenWidthForHiQuality){
+				float screenWidthForLowQuality = 800;
+				if(Screen.width != (int)screenWidthForLowQuality){
 					float idealAspect = 16f/9f;
-					Screen.SetResolution((int)screenWidthForHiQuality,(int)(screenWidthForHiQuality/idealAspect),true);
+					Screen.SetResolution((int)screenWidthForLowQuality,(int)(screenWidthForLowQuality/idealAspect),true);
 				}
 				
 			}
