@@ -70,9 +70,9 @@ namespace ZENVOVIK {
             }
 
             List<Object> cashGiverFound = Object.FindObjectsOfType(typeof(CashGiver)).ToList();
-            for (int actualCar = 0; actualCar < cashGiverFound.Count; actualCar++)
+            for (int actualCashGiver = 0; actualCashGiver < cashGiverFound.Count; actualCashGiver++)
             {
-                this.cashGiversList.Add(cashGiverFound[actualCar] as CashGiver);
+                this.cashGiversList.Add(cashGiverFound[actualCashGiver] as CashGiver);
             }
 
             this.GetCarPriceListFromDisk(); 
